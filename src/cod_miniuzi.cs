@@ -1,0 +1,134 @@
+using UnityEngine;
+using System.Collections;
+[System.Serializable]
+public class cod_miniuzi : MonoBehaviour
+{
+    public GameObject ck;
+    public AnimationClip shooting_miniuzi;
+    public GameObject bala;
+    public GameObject posicao_bala_ak;
+    public object balaClone;
+    public bool atirando;
+    public AnimationClip reload;
+    public bool reloading;
+    public GameObject muzzle_miniuzi;
+    public GameObject muzzle_miniuzi_position;
+    public GUIText contagem_Bala;
+    public int magazine;
+    public bool miniuzi;
+    public AudioClip fire;
+    public AudioClip reloadclip;
+    public virtual void Start()
+    {
+        atirando = false;
+        reloading = false;
+        magazine = 32;
+        PlayerPrefs.SetInt("gunMagazine",magazine);
+    }
+
+    public virtual void Update()
+    {
+        bool shootingExpected = true;
+        
+        if (atirando != shootingExpected) CancelInvoke();
+        RaycastHit hit = default(RaycastHit);
+        Ray ray;
+        if (Input.GetMouseButtonDown(0))
+        {
+            hit = new RaycastHit();
+            ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            if (Physics.Raycast(ray, out hit))
+            {
+                if (hit.transform.tag == "fire")
+                {
+                    if (!reloading && magazine >= 1)
+                    {
+                    ck.animation.AddClip(shooting_miniuzi, "shooting_miniuzi");
+                    ck.animation.Play("shooting_miniuzi");
+                    atirando = true;
+                    StartCoroutine(Atirando());
+                    }
+                }
+
+                if (hit.transform.tag == "reload")
+                {
+                    if (!atirando && !reloading)
+                    {
+                    ck.animation.AddClip(reload, "reload");
+                    ck.animation.Play("reload");
+                    reloading = true;
+                    magazine = 32;
+                    StartCoroutine(funcReload());
+                    PlayerPrefs.SetInt("gunMagazine",magazine);
+                    }
+                }
+            }
+
+        }
+
+        int zeroZ = 0;
+        Quaternion rotation = default(Quaternion);
+        float newZ = 0;
+        Quaternion newRotation = default(Quaternion);
+        if (Input.GetMouseButtonUp(0))
+        {
+            object clone = (balaClone);
+            if (!(clone is Object))
+                clone = Boo.Lang.Runtime.RuntimeServices.Coerce(clone, typeof(Object));
+            Destroy((Object) clone);
+            ck.animation.Stop("shooting_miniuzi");
+            zeroZ = 0;
+            rotation = ck.transform.rotation;
+            newZ = rotation.z = zeroZ;
+            newRotation = ck.transform.rotation = rotation;
+            atirando = false;
+        }
+
+        if (magazine <= -1 && !reloading)
+        {
+        ck.animation.Stop("shooting_miniuzi");
+        int resetZ = 0;
+        Quaternion resetRotation = default(Quaternion);
+        float resetValue = 0;
+        Quaternion resetResult = default(Quaternion);
+        resetRotation = ck.transform.rotation;
+        resetValue = resetRotation.z = resetZ;
+        resetResult = ck.transform.rotation = resetRotation;
+        magazine = 0;
+        print(magazine);
+        CancelInvoke();
+        PlayerPrefs.SetInt("gunMagazine",magazine);
+        }
+    }
+    public virtual IEnumerator Atirando()
+    {
+        InvokeRepeating("Magazine", 0.1f, 0.1f);
+        yield return new WaitForSeconds(0.5f);
+    }
+
+    public virtual IEnumerator funcReload()
+    {
+        audio.clip = reloadclip;
+        audio.Play();
+        yield return new WaitForSeconds(2.0f);
+        reloading = false;
+    }
+
+    public virtual void Magazine()
+    {
+        magazine--;
+        PlayerPrefs.SetInt("gunMagazine",magazine);
+        print(magazine);
+        StartCoroutine(muzzleFlash());
+    }
+
+    public virtual IEnumerator muzzleFlash()
+    {
+        audio.clip = fire;
+        audio.Play();
+        muzzle_miniuzi_position.renderer.enabled = true;
+        yield return new WaitForSeconds(0.03f);
+        muzzle_miniuzi_position.renderer.enabled = false;
+    }
+
+}
