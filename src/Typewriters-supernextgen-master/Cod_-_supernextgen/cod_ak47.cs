@@ -138,6 +138,7 @@ public class cod_ak47 : MonoBehaviour
 
         audio.clip = fire;
         audio.Play();
+        Instantiate(muzzle_ak47, muzzle_ak47_position.transform.position, muzzle_ak47_position.transform.rotation);
         muzzle_ak47_position.renderer.enabled = true;
         yield return new WaitForSeconds(0.08f);
         muzzle_ak47_position.renderer.enabled = false;
