@@ -45,7 +45,7 @@ namespace UnityEngine
         {
             for (var type = original.GetType(); type != typeof(Object); type = type.BaseType)
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((field.Attributes & FieldAttributes.NotSerialized) == 0)
+                    if (!field.IsDefined(typeof(NonSerializedAttribute)))
                     {
                         var value = field.GetValue(original);
                         field.SetValue(clone, value is Object o && copies.TryGetValue(o, out var copy) ? copy : value);
