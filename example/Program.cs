@@ -35,28 +35,31 @@ public static class Program
     {
         var words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         var argument = words.Length == 2 ? words[1] : null;
-        if (words.FirstOrDefault() == "click" && Press(argument))
+        switch (words.FirstOrDefault())
         {
-            Player.Release();
-            Player.Step(Frame);
+            case "click":
+                if (Press(argument))
+                    Release();
+                break;
+            case "press":
+                Press(argument);
+                break;
+            case "release":
+                Release();
+                break;
+            case "wait" when float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds):
+                Wait(seconds);
+                break;
+            default:
+                Console.WriteLine("commands: click TAG, press TAG, release, wait SECONDS");
+                break;
         }
-        else if (words.FirstOrDefault() == "press")
-            Press(argument);
-        else if (command.Trim() == "release")
-        {
-            Player.Release();
-            Player.Step(Frame);
-        }
-        else if (words.FirstOrDefault() == "wait" && float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))
-            Wait(seconds);
-        else if (words.FirstOrDefault() != "click")
-            Console.WriteLine("commands: click TAG, press TAG, release, wait SECONDS");
     }
 
     // The mouse goes down on the object in play with that tag, for one frame.
     static bool Press(string tag)
     {
-        var target = tag == null ? null : GameObject.FindWithTag(tag);
+        var target = GameObject.FindWithTag(tag);
         if (target == null)
         {
             Console.WriteLine("nothing tagged " + tag + " is in play");
@@ -65,6 +68,12 @@ public static class Program
         Player.Press(Camera.main.WorldToScreenPoint(target.transform.position));
         Player.Step(Frame);
         return true;
+    }
+
+    static void Release()
+    {
+        Player.Release();
+        Player.Step(Frame);
     }
 
     static void Wait(float seconds)

@@ -78,7 +78,7 @@ namespace UnityEngine
                 if (routines.Contains(routine) && time + 1e-4 >= routine.resumeAt)
                     Resume(routine);
             Input.down = Input.up = false;
-            foreach (var gameObject in doomed.ToList())
+            foreach (var gameObject in doomed)
             {
                 gameObject.transform.parent = null;
                 foreach (var part in Tree(gameObject))
