@@ -122,9 +122,9 @@ namespace UnityEngine
         }
 
         // InvokeRepeating as a coroutine of its own, which CancelInvoke stops.
-        internal static IEnumerator Repeat(MonoBehaviour owner, string methodName, float time, float repeatRate)
+        internal static IEnumerator Repeat(MonoBehaviour owner, string methodName, float delay, float repeatRate)
         {
-            yield return new WaitForSeconds(time);
+            yield return new WaitForSeconds(delay);
             while (true)
             {
                 Send(owner, methodName);
