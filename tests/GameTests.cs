@@ -1,6 +1,7 @@
 // The jobs, played through the example's levels and commands as a user plays them. One class:
 // the engine stand-in is one game, so the tests run one after another.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -27,6 +28,12 @@ public class GameTests
     static string Choose(string path)
     {
         return Play(path.Split(' ').Select(tag => "click " + tag).ToArray());
+    }
+
+    // A wait command as the example reads it, whatever this machine's culture.
+    static string Wait(float seconds)
+    {
+        return "wait " + seconds.ToString(CultureInfo.InvariantCulture);
     }
 
     static string Buttons(string screen)
@@ -96,7 +103,7 @@ public class GameTests
     public void AutomaticFire_SpendsRoundsWhileHeldStopsEmptyAndReloads(string path, string gun, float interval, int rounds, float reloadSeconds)
     {
         Choose(path);
-        var fiveRounds = "wait " + (5 * interval + 0.01f);
+        var fiveRounds = Wait(5 * interval + 0.01f);
         var screen = Play("press fire", fiveRounds);
         Assert.Contains("shell: " + (rounds - 5) + " / " + rounds, screen);
         Assert.Contains(gun + ": shooting_" + gun, screen);
@@ -106,7 +113,7 @@ public class GameTests
         Assert.Contains("shell: " + (rounds - 5) + " / " + rounds, screen);
         Assert.Contains(gun + ": still", screen);
 
-        screen = Play("press fire", "wait " + (rounds * interval + 0.5f), "release", "press fire", "wait 0.5");
+        screen = Play("press fire", Wait(rounds * interval + 0.5f), "release", "press fire", "wait 0.5");
         Assert.Contains("shell: 0 / " + rounds, screen);
         Assert.Contains(gun + ": still", screen);
         Assert.Equal(rounds + 1, Count("sound: fire_" + gun));
@@ -119,7 +126,7 @@ public class GameTests
         Assert.Contains("shell: " + rounds + " / " + rounds, screen);
         Assert.Contains(gun + ": reload", screen);
 
-        screen = Play("wait " + reloadSeconds, "press fire", fiveRounds);
+        screen = Play(Wait(reloadSeconds), "press fire", fiveRounds);
         Assert.Contains("shell: " + (rounds - 5) + " / " + rounds, screen);
     }
 
@@ -143,7 +150,7 @@ public class GameTests
         Assert.Contains("shell: " + (reloadSeconds == 0 ? rounds : 0) + " / " + rounds, screen);
         Assert.Equal(rounds, Count("sound: fire_" + gun));
         Assert.Equal(1, Count("sound: reload_" + gun));
-        screen = Play("wait " + reloadSeconds);
+        screen = Play(Wait(reloadSeconds));
         Assert.Contains("shell: " + rounds + " / " + rounds, screen);
         if (gun == "super90")
             Assert.Contains("bala_super90: still", screen);
