@@ -10,6 +10,7 @@ using Xunit;
 
 public class GameTests
 {
+    const string Page1 = "buttons: ak_47_choose deagle_choose super90_choose m40_choose next_choose menu_choose";
     readonly StringWriter output = new StringWriter();
 
     public GameTests()
@@ -57,7 +58,7 @@ public class GameTests
     {
         var screen = Play("click weapons");
         Assert.Contains("background: background_choose_1" + Environment.NewLine, screen);
-        Assert.Equal("buttons: ak_47_choose deagle_choose super90_choose m40_choose next_choose menu_choose", Buttons(screen));
+        Assert.Equal(Page1, Buttons(screen));
     }
 
     [Fact]
@@ -68,11 +69,11 @@ public class GameTests
         Assert.Equal("buttons: mp5_choose m14_choose miniuzi_choose p90_choose preceding_choose menu_choose", Buttons(screen));
         screen = Play("click preceding_choose");
         Assert.Contains("background: background_choose_1" + Environment.NewLine, screen);
-        Assert.Equal("buttons: ak_47_choose deagle_choose super90_choose m40_choose next_choose menu_choose", Buttons(screen));
+        Assert.Equal(Page1, Buttons(screen));
         Assert.StartsWith("background: background_menu" + Environment.NewLine + "buttons: weapons" + Environment.NewLine, Play("click menu_choose"));
         screen = Play("click weapons", "click ak_47_choose", "click back_choose");
         Assert.Contains("background: background_choose_1" + Environment.NewLine, screen);
-        Assert.Equal("buttons: ak_47_choose deagle_choose super90_choose m40_choose next_choose menu_choose", Buttons(screen));
+        Assert.Equal(Page1, Buttons(screen));
         Assert.EndsWith("gunname: " + Environment.NewLine + "shell: ", screen);
         Assert.Equal(0, PlayerPrefs.GetInt("gun"));
     }
