@@ -132,18 +132,20 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData("weapons deagle_choose", "deagle", 7, 0, "deagle: reload")]
-    [InlineData("weapons next_choose m14_choose", "m14", 30, 1, "m14: reloading_m14")]
-    [InlineData("weapons m40_choose", "m40", 5, 0.1, "m40: shooting_m40")]
-    [InlineData("weapons super90_choose", "super90", 4, 4, "bala_super90: reload")]
-    public void SingleShot_SpendsOneRoundAClickAndReloadsInItsTime(string path, string gun, int rounds, float reloadSeconds, string reloading)
+    [InlineData("weapons deagle_choose", "deagle", 7, 1, 0, "deagle: reload")]
+    [InlineData("weapons next_choose m14_choose", "m14", 30, 0.25, 1, "m14: reloading_m14")]
+    [InlineData("weapons m40_choose", "m40", 5, 1, 0.1, "m40: shooting_m40")]
+    [InlineData("weapons super90_choose", "super90", 4, 1, 4, "bala_super90: reload")]
+    public void SingleShot_SpendsOneRoundAClickAndReloadsInItsTime(string path, string gun, int rounds, float cooldown, float reloadSeconds, string reloading)
     {
         Choose(path);
         var screen = Play("click fire");
         Assert.Contains("shell: " + (rounds - 1) + " / " + rounds, screen);
         Assert.Contains(gun + ": shooting_" + gun, screen);
         Assert.Contains("muzzle_" + gun + "_position: on", screen);
-        Assert.Contains("shell: 0 / " + rounds, Play(Enumerable.Repeat("click fire", rounds).ToArray()));
+        Assert.Contains("shell: " + (rounds - 1) + " / " + rounds, Play("click fire"));
+        var shots = Enumerable.Repeat(new[] { Wait(cooldown), "click fire" }, rounds).SelectMany(command => command);
+        Assert.Contains("shell: 0 / " + rounds, Play(shots.ToArray()));
         Assert.Equal(rounds, Count("sound: fire_" + gun));
 
         screen = Play("click reload", "click fire");

@@ -13,6 +13,7 @@ public class cod_deagle : MonoBehaviour
     public GameObject posicao_bala_ak;
     public object balaClone;
     public bool atirando;
+    public bool esperando;
     public AnimationClip reload;
     public bool reloading;
     public GameObject muzzle_deagle;
@@ -91,14 +92,16 @@ public class cod_deagle : MonoBehaviour
 
     public virtual IEnumerator Atirando()
     {
-        if (!atirando && !reloading && magazine >= 1)
+        if (!atirando && !esperando && !reloading && magazine >= 1)
         {
             atirando = true;
+            esperando = true;
             Magazine();
             bh.animation.AddClip(shooting_deagle, "shooting_deagle");
             bh.animation.Play("shooting_deagle");
             yield return new WaitForSeconds(1.0f);
             atirando = false;
+            esperando = false;
         }
     }
 

@@ -13,6 +13,7 @@ public class cod_m14 : MonoBehaviour
     public GameObject posicao_bala_ak;
     public object balaClone;
     public bool atirando;
+    public bool esperando;
     public AnimationClip reload;
     public bool reloading;
     public GameObject muzzle_m14;
@@ -89,14 +90,16 @@ public class cod_m14 : MonoBehaviour
     public virtual IEnumerator Atirando()
     {
 
-        if (!atirando && !reloading && magazine >= 1)
+        if (!atirando && !esperando && !reloading && magazine >= 1)
         {
             atirando = true;
+            esperando = true;
             Magazine();
             bv.animation.AddClip(shooting_m14, "shooting_m14");
             bv.animation.Play("shooting_m14");
             yield return new WaitForSeconds(0.25f);
             atirando = false;
+            esperando = false;
         }
 
     }

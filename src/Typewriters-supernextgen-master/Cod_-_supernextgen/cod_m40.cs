@@ -13,6 +13,7 @@ public class cod_m40 : MonoBehaviour
     public GameObject posicao_bala_ak;
     public object balaClone;
     public bool atirando;
+    public bool esperando;
     public AnimationClip reload;
     public bool reloading;
     public GameObject muzzle_m40;
@@ -89,14 +90,16 @@ public class cod_m40 : MonoBehaviour
     public virtual IEnumerator Atirando()
     {
 
-        if (!atirando && !reloading && magazine >= 1)
+        if (!atirando && !esperando && !reloading && magazine >= 1)
         {
             atirando = true;
+            esperando = true;
             Magazine();
             cd.animation.AddClip(shooting_m40, "shooting_m40");
             cd.animation.Play("shooting_m40");
             yield return new WaitForSeconds(1.0f);
             atirando = false;
+            esperando = false;
         }
 
     }

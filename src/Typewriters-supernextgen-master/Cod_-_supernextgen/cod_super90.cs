@@ -13,6 +13,7 @@ public class cod_super90 : MonoBehaviour
     public GameObject posicao_bala_ak;
     public object balaClone;
     public bool atirando;
+    public bool esperando;
     public AnimationClip reload;
     public bool reloading;
     public GameObject muzzle_super90;
@@ -89,14 +90,16 @@ public class cod_super90 : MonoBehaviour
 
     public virtual IEnumerator Atirando()
     {
-        if (!atirando && !reloading && magazine >= 1)
+        if (!atirando && !esperando && !reloading && magazine >= 1)
         {
             atirando = true;
+            esperando = true;
             Magazine();
             bo.animation.AddClip(shooting_super90, "shooting_super90");
             bo.animation.Play("shooting_super90");
             yield return new WaitForSeconds(1.0f);
             atirando = false;
+            esperando = false;
         }
     }
 
