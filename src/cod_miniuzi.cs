@@ -72,10 +72,7 @@ public class cod_miniuzi : MonoBehaviour
         Quaternion newRotation = default(Quaternion);
         if (Input.GetMouseButtonUp(0))
         {
-            object clone = (balaClone);
-            if (!(clone is Object))
-                clone = Boo.Lang.Runtime.RuntimeServices.Coerce(clone, typeof(Object));
-            Destroy((Object) clone);
+            Destroy((Object)balaClone);
             ck.animation.Stop("shooting_miniuzi");
             zeroZ = 0;
             rotation = ck.transform.rotation;

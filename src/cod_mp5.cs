@@ -72,10 +72,7 @@ public class cod_mp5 : MonoBehaviour
         Quaternion newRotation = default(Quaternion);
         if (Input.GetMouseButtonUp(0))
         {
-            object clone = (balaClone);
-            if (!(clone is Object))
-                clone = Boo.Lang.Runtime.RuntimeServices.Coerce(clone, typeof(Object));
-            Destroy((Object) clone);
+            Destroy((Object)balaClone);
             cr.animation.Stop("shooting_mp5");
             zeroZ = 0;
             rotation = cr.transform.rotation;

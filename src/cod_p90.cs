@@ -72,10 +72,7 @@ public class cod_p90 : MonoBehaviour
         Quaternion newRotation = default(Quaternion);
         if (Input.GetMouseButtonUp(0))
         {
-            object clone = (balaClone);
-            if (!(clone is Object))
-                clone = Boo.Lang.Runtime.RuntimeServices.Coerce(clone, typeof(Object));
-            Destroy((Object) clone);
+            Destroy((Object)balaClone);
             cy.animation.Stop("shooting_p90");
             zeroZ = 0;
             rotation = cy.transform.rotation;

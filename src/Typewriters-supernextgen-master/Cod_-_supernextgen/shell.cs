@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class shell : MonoBehaviour
@@ -20,21 +19,21 @@ public class shell : MonoBehaviour
         if (PlayerPrefs.GetInt("gun") == 0)
             guiText.text = string.Empty;
         if (PlayerPrefs.GetInt("gun") == 1)
-            guiText.text = RuntimeServices.op_Addition(PlayerPrefs.GetInt("gunMagazine"), " / 30");
+            guiText.text = PlayerPrefs.GetInt("gunMagazine") + " / 30";
         if (PlayerPrefs.GetInt("gun") == 2)
-            guiText.text = RuntimeServices.op_Addition(PlayerPrefs.GetInt("gunMagazine"), " / 7");
+            guiText.text = PlayerPrefs.GetInt("gunMagazine") + " / 7";
         if (PlayerPrefs.GetInt("gun") == 3)
-            guiText.text = RuntimeServices.op_Addition(PlayerPrefs.GetInt("gunMagazine"), " / 4");
+            guiText.text = PlayerPrefs.GetInt("gunMagazine") + " / 4";
         if (PlayerPrefs.GetInt("gun") == 4)
-            guiText.text = RuntimeServices.op_Addition(PlayerPrefs.GetInt("gunMagazine"), " / 5");
+            guiText.text = PlayerPrefs.GetInt("gunMagazine") + " / 5";
         if (PlayerPrefs.GetInt("gun") == 5)
-            guiText.text = RuntimeServices.op_Addition(PlayerPrefs.GetInt("gunMagazine"), " / 30");
+            guiText.text = PlayerPrefs.GetInt("gunMagazine") + " / 30";
         if (PlayerPrefs.GetInt("gun") == 6)
-            guiText.text = RuntimeServices.op_Addition(PlayerPrefs.GetInt("gunMagazine"), " / 30");
+            guiText.text = PlayerPrefs.GetInt("gunMagazine") + " / 30";
         if (PlayerPrefs.GetInt("gun") == 7)
-            guiText.text = RuntimeServices.op_Addition(PlayerPrefs.GetInt("gunMagazine"), " / 32");
+            guiText.text = PlayerPrefs.GetInt("gunMagazine") + " / 32";
         if (PlayerPrefs.GetInt("gun") == 8)
-            guiText.text = RuntimeServices.op_Addition(PlayerPrefs.GetInt("gunMagazine"), " / 50");
+            guiText.text = PlayerPrefs.GetInt("gunMagazine") + " / 50";
 
     }
 }
