@@ -28,15 +28,12 @@ public class cod_miniuzi : MonoBehaviour
 
     public virtual void Update()
     {
-        bool shootingExpected = true;
-        
-        if (atirando != shootingExpected) CancelInvoke();
-        RaycastHit hit = default(RaycastHit);
-        Ray ray;
+        if (!atirando) CancelInvoke();
         if (Input.GetMouseButtonDown(0))
         {
+            RaycastHit hit;
             hit = new RaycastHit();
-            ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit))
             {
                 if (hit.transform.tag == "fire")
@@ -66,31 +63,22 @@ public class cod_miniuzi : MonoBehaviour
 
         }
 
-        int zeroZ = 0;
-        Quaternion rotation = default(Quaternion);
-        float newZ = 0;
-        Quaternion newRotation = default(Quaternion);
         if (Input.GetMouseButtonUp(0))
         {
             Destroy((Object)balaClone);
             ck.animation.Stop("shooting_miniuzi");
-            zeroZ = 0;
-            rotation = ck.transform.rotation;
-            newZ = rotation.z = zeroZ;
-            newRotation = ck.transform.rotation = rotation;
+            Quaternion rotation = ck.transform.rotation;
+            rotation.z = 0;
+            ck.transform.rotation = rotation;
             atirando = false;
         }
 
         if (magazine <= -1 && !reloading)
         {
         ck.animation.Stop("shooting_miniuzi");
-        int resetZ = 0;
-        Quaternion resetRotation = default(Quaternion);
-        float resetValue = 0;
-        Quaternion resetResult = default(Quaternion);
-        resetRotation = ck.transform.rotation;
-        resetValue = resetRotation.z = resetZ;
-        resetResult = ck.transform.rotation = resetRotation;
+        Quaternion resetRotation = ck.transform.rotation;
+        resetRotation.z = 0;
+        ck.transform.rotation = resetRotation;
         magazine = 0;
         print(magazine);
         CancelInvoke();

@@ -28,15 +28,12 @@ public class cod_mp5 : MonoBehaviour
 
     public virtual void Update()
     {
-        bool shootingExpected = true;
-        
-        if (atirando != shootingExpected) CancelInvoke();
-        RaycastHit hit = default(RaycastHit);
-        Ray ray;
+        if (!atirando) CancelInvoke();
         if (Input.GetMouseButtonDown(0))
         {
+            RaycastHit hit;
             hit = new RaycastHit();
-            ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit))
             {
                 if (hit.transform.tag == "fire")
@@ -66,31 +63,22 @@ public class cod_mp5 : MonoBehaviour
 
         }
 
-        int zeroZ = 0;
-        Quaternion rotation = default(Quaternion);
-        float newZ = 0;
-        Quaternion newRotation = default(Quaternion);
         if (Input.GetMouseButtonUp(0))
         {
             Destroy((Object)balaClone);
             cr.animation.Stop("shooting_mp5");
-            zeroZ = 0;
-            rotation = cr.transform.rotation;
-            newZ = rotation.z = zeroZ;
-            newRotation = cr.transform.rotation = rotation;
+            Quaternion rotation = cr.transform.rotation;
+            rotation.z = 0;
+            cr.transform.rotation = rotation;
             atirando = false;
         }
 
         if (magazine <= -1 && !reloading)
         {
         cr.animation.Stop("shooting_mp5");
-        int resetZ = 0;
-        Quaternion resetRotation = default(Quaternion);
-        float resetValue = 0;
-        Quaternion resetResult = default(Quaternion);
-        resetRotation = cr.transform.rotation;
-        resetValue = resetRotation.z = resetZ;
-        resetResult = cr.transform.rotation = resetRotation;
+        Quaternion resetRotation = cr.transform.rotation;
+        resetRotation.z = 0;
+        cr.transform.rotation = resetRotation;
         magazine = 0;
         print(magazine);
         CancelInvoke();

@@ -34,8 +34,7 @@ public class cod_ak47 : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        bool firing = true;
-        if (atirando != firing) CancelInvoke();
+        if (!atirando) CancelInvoke();
 
         if ((Input.GetMouseButtonDown(0)))
         {
@@ -72,19 +71,13 @@ public class cod_ak47 : MonoBehaviour
 
         }
 
-        int zeroZ;
-        Quaternion rotation;
-        int zeroZ2;
-        Quaternion rotation2;
-
         if ((Input.GetMouseButtonUp(0)))
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)(object)balaClone);
+            Destroy((Object)balaClone);
             ba.animation.Stop("shooting_ak47");
 
-            zeroZ = 0;
-            rotation = ba.transform.rotation;
-            rotation.z = zeroZ;
+            Quaternion rotation = ba.transform.rotation;
+            rotation.z = 0;
             ba.transform.rotation = rotation;
 
             atirando = false;
@@ -97,10 +90,9 @@ public class cod_ak47 : MonoBehaviour
         {
             ba.animation.Stop("shooting_ak47");
 
-            zeroZ2 = 0;
-            rotation2 = ba.transform.rotation;
-            rotation2.z = zeroZ2;
-            ba.transform.rotation = rotation2;
+            Quaternion resetRotation = ba.transform.rotation;
+            resetRotation.z = 0;
+            ba.transform.rotation = resetRotation;
 
             magazine = 0;
             print(magazine);

@@ -35,8 +35,7 @@ public class cod_deagle : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        bool firing = true;
-        if (atirando != firing) CancelInvoke();
+        if (!atirando) CancelInvoke();
 
         if ((Input.GetMouseButtonDown(0)))
         {
@@ -68,11 +67,10 @@ public class cod_deagle : MonoBehaviour
 
         if ((Input.GetMouseButtonUp(0)))
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)(object)balaClone);
+            Destroy((Object)balaClone);
 
-            int zeroZ = 0;
             Quaternion rotation = bh.transform.rotation;
-            rotation.z = zeroZ;
+            rotation.z = 0;
             bh.transform.rotation = rotation;
 
             atirando = false;

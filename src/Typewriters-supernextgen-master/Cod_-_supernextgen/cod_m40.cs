@@ -36,8 +36,7 @@ public class cod_m40 : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        bool firing = true;
-        if (atirando != firing) CancelInvoke();
+        if (!atirando) CancelInvoke();
 
         if ((Input.GetMouseButtonDown(0)))
         {
@@ -65,11 +64,10 @@ public class cod_m40 : MonoBehaviour
 
         if ((Input.GetMouseButtonUp(0)))
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)(object)balaClone);
+            Destroy((Object)balaClone);
 
-            int zeroZ = 0;
             Quaternion rotation = cd.transform.rotation;
-            rotation.z = zeroZ;
+            rotation.z = 0;
             cd.transform.rotation = rotation;
 
             atirando = false;
