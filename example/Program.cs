@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 
 public static class Program
 {
-    const float Frame = 0.01f;
+    public const float Frame = 0.01f;
 
     public static void Main()
     {

@@ -1,4 +1,4 @@
-// The jobs, played through the example's levels and commands as a user plays them. One class:
+// The showcase, played through the example's levels and commands as a user plays it. One class:
 // the engine stand-in is one game, so the tests run one after another.
 using System;
 using System.Globalization;
@@ -104,7 +104,7 @@ public class GameTests
     public void AutomaticFire_SpendsRoundsWhileHeldStopsEmptyAndReloads(string path, string gun, float interval, int rounds, float reloadSeconds)
     {
         Choose(path);
-        var fiveRounds = Wait(5 * interval + 0.01f);
+        var fiveRounds = Wait(5 * interval + Program.Frame);
         var screen = Play("press fire", fiveRounds);
         Assert.Contains("shell: " + (rounds - 5) + " / " + rounds, screen);
         Assert.Contains(gun + ": shooting_" + gun, screen);
@@ -190,7 +190,7 @@ public class GameTests
     {
         var menu = Program.Screen();
         Player.Press(new Vector3(50, 50, 0));
-        Player.Step(0.01f);
+        Player.Step(Program.Frame);
         Assert.Equal(menu, Program.Screen());
     }
 }
