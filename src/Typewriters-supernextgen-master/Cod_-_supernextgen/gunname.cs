@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class gunname : MonoBehaviour
 {
-    public gunname()
-    {
-    }
-
     // Use this for initialization
     public virtual void Start()
     {

@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class shell : MonoBehaviour
 {
-    public shell()
-    {
-    }
-
     // Use this for initialization
     public virtual void Start()
     {
